@@ -10,9 +10,7 @@ namespace SilverlightApplication1
     {
         static DummyDataProvider()
         {
-            // Entries are sorted by code, and MainPage pairs them with map shapes by position
-            // alone. Entry i tags polygon i, whatever code is stored in it, so adding, removing or
-            // moving an entry moves every later figure onto a different shape.
+            // Entries are sorted by code, and MainPage tags the map shape named by that code.
             ObservableCollection<DataItem> data = new ObservableCollection<DataItem>();
 
             // XCategoryTooltip holds the claim total as a decimal. Whole values such as 1150 need
@@ -28,8 +26,7 @@ namespace SilverlightApplication1
             data.Add(new DataItem() { XCategory = "DE", XCategoryTooltip = 1394, ClaimCount = 3 });
             data.Add(new DataItem() { XCategory = "FL", XCategoryTooltip = 1036220.62M, ClaimCount = 105 });
             data.Add(new DataItem() { XCategory = "GA", XCategoryTooltip = 33725.14M, ClaimCount = 30 });
-            // Codes that are not states, such as GR, OS, OT, PR and VI, still take a place in the
-            // positional order. Each one shifts every entry after it to the next shape.
+            // Codes that are not states, such as GR, OS, OT, PR and VI, have no shape to tag.
             data.Add(new DataItem() { XCategory = "GR", XCategoryTooltip = 1161, ClaimCount = 1 });
             data.Add(new DataItem() { XCategory = "HI", XCategoryTooltip = 2448, ClaimCount = 3 });
             data.Add(new DataItem() { XCategory = "IA", XCategoryTooltip = 13712.86M, ClaimCount = 15 });

@@ -31,11 +31,10 @@ namespace SilverlightApplication1
                 for (int i = 0; i < mapPolygons.Count(); i++)
                 {
                     var mapShape = eventArgs.Items[i] as MapShape;
-                    // Any shape past the end of the table is left untagged. For example, with 54
-                    // rows the 55th shape gets no data.
-                    if (mapShape != null && i < dataLength)
+                    // The row whose code names the shape, if any.
+                    var dataItem = mapShape == null ? null : model.DataItems.FirstOrDefault(item => item.XCategory == (string)mapShape.ExtendedData["name"]);
+                    if (dataItem != null)
                     {
-                        var dataItem = model.DataItems[i];
                         mapShape.ExtendedData.SetValue("XCategory", dataItem.XCategory);
                         // The total is stored as text, formatted with the current culture.
                         mapShape.ExtendedData.SetValue("XCategoryTooltip", dataItem.XCategoryTooltip.ToString());

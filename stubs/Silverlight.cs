@@ -1,5 +1,5 @@
 // Stand-in for the Silverlight runtime (the browser plug-in's System.Windows): only what this app
-// uses. The hosting page writes the scripts that it is handed to standard error.
+// uses.
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
@@ -272,7 +272,7 @@ namespace System.Windows.Markup
 
         private static PropertyInfo Property(Type type, string name)
         {
-            PropertyInfo property = name == null ? null : type.GetProperty(name);
+            PropertyInfo property = type.GetProperty(name);
             return property ?? throw new InvalidOperationException(type.Name + " has no property " + name);
         }
 
@@ -286,10 +286,6 @@ namespace System.Windows.Markup
             {
                 object source = ((FrameworkElement)component).Resources[binding.Groups[2].Value];
                 return Property(source.GetType(), binding.Groups[1].Value).GetValue(source);
-            }
-            if (text.StartsWith("{"))
-            {
-                throw new InvalidOperationException("No markup such as " + text);
             }
             return type == typeof(Uri) ? new Uri(text, UriKind.Relative) : System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
         }

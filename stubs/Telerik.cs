@@ -26,9 +26,7 @@ namespace Telerik.Windows.Controls.Map
     {
         private MapShapeReader reader;
 
-        /// <summary>
-        /// The read is queued, so it runs once the page is built.
-        /// </summary>
+        // The read is queued, so it runs once the page is built.
         public MapShapeReader Reader
         {
             get
@@ -54,7 +52,7 @@ namespace Telerik.Windows.Controls.Map
         public event EventHandler<PreviewReadShapesCompletedEventArgs> PreviewReadCompleted;
 
         /// <summary>
-        /// A resource that is missing or is not KML comes as Error, with no shapes.
+        /// A resource that is missing or is not XML comes as Error, with no shapes.
         /// </summary>
         internal void Read(InformationLayer layer)
         {
@@ -63,14 +61,10 @@ namespace Telerik.Windows.Controls.Map
             {
                 using (Stream stream = Application.GetResourceStream(this.Source))
                 {
-                    XElement root = XDocument.Load(stream).Root;
-                    if (root.Name != Kml + "kml")
-                    {
-                        throw new InvalidDataException(this.Source + " is not KML");
-                    }
-                    foreach (XElement ring in root.Descendants(Kml + "Polygon").Elements(Kml + "outerBoundaryIs").Elements(Kml + "LinearRing"))
+                    foreach (XElement ring in XDocument.Load(stream).Descendants(Kml + "Polygon").Elements(Kml + "outerBoundaryIs").Elements(Kml + "LinearRing"))
                     {
                         MapPolygon polygon = new MapPolygon();
+                        polygon.ExtendedData.SetValue("name", (string)ring.Parent.Parent.Parent.Element(Kml + "name"));
                         foreach (string point in ring.Element(Kml + "coordinates").Value.Split((char[])null, StringSplitOptions.RemoveEmptyEntries))
                         {
                             string[] parts = point.Split(',');

@@ -24,7 +24,7 @@ namespace SilverlightApplication1.Tests
         }
 
         [Fact]
-        public void MapTagsEachShapeWithTheRowAtItsPosition()
+        public void MapTagsEachShapeWithTheRowOfItsCode()
         {
             App app = new App();
 
@@ -32,8 +32,8 @@ namespace SilverlightApplication1.Tests
 
             InformationLayer layer = (InformationLayer)((MainPage)app.RootVisual).FindName("informationLayer");
             Assert.Equal(51, layer.Items.Count);
-            // Shape 12 is IA's box, yet it carries row 12: HI's, after GR's.
-            MapShape shape = (MapShape)layer.Items[12];
+            // Shape 11 is HI's box; row 11 is GR's, which has no shape.
+            MapShape shape = (MapShape)layer.Items[11];
             Assert.Equal("HI", shape.ExtendedData["XCategory"]);
             Assert.Equal("2448", shape.ExtendedData["XCategoryTooltip"]);
             Assert.Equal(3, shape.ExtendedData["ClaimCount"]);
