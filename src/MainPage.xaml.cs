@@ -26,7 +26,6 @@ namespace SilverlightApplication1
                 // the file mixes in other shape types, the items tagged are not the same set as
                 // the items counted.
                 var mapPolygons = eventArgs.Items.OfType<MapPolygon>();
-                var dataLength = model.DataItems.Count;
 
                 for (int i = 0; i < mapPolygons.Count(); i++)
                 {
